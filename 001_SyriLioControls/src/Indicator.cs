@@ -15,10 +15,10 @@ namespace SyriLio.Controls
 		/// The images load from the working directory when the control is constructed, so a missing
 		/// file fails construction.
 		/// </summary>
-		private System.Drawing.Bitmap RightSelected = new Bitmap("IMAGES\\RightSelected.GIF") ;
-		private System.Drawing.Bitmap RightGrey = new Bitmap("IMAGES\\RightGrey.GIF") ;
-		private System.Drawing.Bitmap WrongSelected = new Bitmap("IMAGES\\WrongSelected.GIF") ;
-		private System.Drawing.Bitmap WrongGrey = new Bitmap("IMAGES\\WrongGrey.GIF") ;
+		private System.Drawing.Bitmap RightSelected = new Bitmap("images/RightSelected.GIF") ;
+		private System.Drawing.Bitmap RightGrey = new Bitmap("images/RightGrey.GIF") ;
+		private System.Drawing.Bitmap WrongSelected = new Bitmap("images/WrongSelected.GIF") ;
+		private System.Drawing.Bitmap WrongGrey = new Bitmap("images/WrongGrey.GIF") ;
 		/// <summary>
 		/// This is the time in milliseconds the grey frame stays up before the lit image replaces
 		/// it.

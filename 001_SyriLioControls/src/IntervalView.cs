@@ -317,7 +317,7 @@ namespace SyriLio.Controls
 			{
 				switch(interval)
 				{
-					case Interval.P1:
+					case Interval.U:
 						IntervalStates[0]	   = true;
 						IntervalStates[0+doubleInt]= true;
 						break;
@@ -341,7 +341,7 @@ namespace SyriLio.Controls
 						IntervalStates[5]      = true;
 						IntervalStates[5+doubleInt]= true;
 						break;
-					case Interval.D5:
+					case Interval.d5:
 						IntervalStates[6]      = true;
 						IntervalStates[6+doubleInt]= true;
 						break;
@@ -365,7 +365,7 @@ namespace SyriLio.Controls
 						IntervalStates[11]     = true;
 						IntervalStates[11+doubleInt]=true;
 						break;
-					case Interval.P8:
+					case Interval.O:
 						IntervalStates[12]     = true;
 						IntervalStates[12+doubleInt]=true;
 						break;
@@ -808,7 +808,7 @@ namespace SyriLio.Controls
 		/// </summary>
 		public void btnUnison_Click(object sender, System.EventArgs e)
 		{
-			IntervalEventArgs args = new IntervalEventArgs(Interval.P1);
+			IntervalEventArgs args = new IntervalEventArgs(Interval.U);
 			if(this.IntervalSelectedEvent!=null)
 			{
 				this.IntervalSelectedEvent(this, args);
@@ -862,7 +862,7 @@ namespace SyriLio.Controls
 
 		public void btnDiminishedFifth_Click(object sender, System.EventArgs e)
 		{
-			IntervalEventArgs args = new IntervalEventArgs(Interval.D5);
+			IntervalEventArgs args = new IntervalEventArgs(Interval.d5);
 			if(this.IntervalSelectedEvent!=null)
 			{
 				this.IntervalSelectedEvent(this, args);
@@ -916,7 +916,7 @@ namespace SyriLio.Controls
 
 		public void btnOctave_Click(object sender, System.EventArgs e)
 		{
-			IntervalEventArgs args = new IntervalEventArgs(Interval.P8);
+			IntervalEventArgs args = new IntervalEventArgs(Interval.O);
 			if(this.IntervalSelectedEvent!=null)
 			{
 				this.IntervalSelectedEvent(this, args);
@@ -932,7 +932,7 @@ namespace SyriLio.Controls
 		/// </summary>
 		public void btnUnison_Play()
 		{
-			IntervalEventArgs args = new IntervalEventArgs(Interval.P1);
+			IntervalEventArgs args = new IntervalEventArgs(Interval.U);
 			if(this.IntervalPlayEvent!=null)
 			{
 				this.IntervalPlayEvent(this, args);
@@ -986,7 +986,7 @@ namespace SyriLio.Controls
 
 		public void btnDiminishedFifth_Play()
 		{
-			IntervalEventArgs args = new IntervalEventArgs(Interval.D5);
+			IntervalEventArgs args = new IntervalEventArgs(Interval.d5);
 			if(this.IntervalPlayEvent!=null)
 			{
 				this.IntervalPlayEvent(this, args);
@@ -1040,7 +1040,7 @@ namespace SyriLio.Controls
 
 		public void btnOctave_Play()
 		{
-			IntervalEventArgs args = new IntervalEventArgs(Interval.P8);
+			IntervalEventArgs args = new IntervalEventArgs(Interval.O);
 			if(this.IntervalPlayEvent!=null)
 			{
 				this.IntervalPlayEvent(this, args);

@@ -7,7 +7,7 @@ namespace SyriLio.Controls
     public class StaffView : Control
     {
 		NoteCollection dataSource = new NoteCollection();
-		Bitmap b = new Bitmap(@"c:\dev\ebp\resources\staffview.gif"); 
+		Bitmap b = new Bitmap("images/staffview.gif"); 
 
 		Color rootColor = Color.Black;
 		Color otherColor = Color.Red;

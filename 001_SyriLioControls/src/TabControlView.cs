@@ -276,18 +276,18 @@ namespace SyriLio.Controls
 		private void TabControlView_Load(object sender, System.EventArgs e)
 		{
 			// Paths are relative to the process working directory, not the executable folder.
-			imgChord = new Bitmap("images\\chord.gif");
-			imgChordSelected = new Bitmap("images\\chord2.gif");
-			imgInterval = new Bitmap("images\\interval.gif");
-			imgIntervalSelected = new Bitmap("images\\interval2.gif");
-			imgScale = new Bitmap("images\\scale.gif");
-			imgScaleSelected = new Bitmap("images\\scale2.gif");
-			imgScore = new Bitmap("images\\score.gif");
-			imgScoreSelected = new Bitmap("images\\score2.gif");
-			imgBuy = new Bitmap("images\\buy.gif");
-			imgBuySelected = new Bitmap("images\\buy2.gif");
-			imgUpgrade = new Bitmap("images\\upgrade.gif");
-			imgUpgradeSelected = new Bitmap("images\\upgrade2.gif");
+			imgChord = new Bitmap("images/chord.gif");
+			imgChordSelected = new Bitmap("images/chord2.gif");
+			imgInterval = new Bitmap("images/interval.gif");
+			imgIntervalSelected = new Bitmap("images/interval2.gif");
+			imgScale = new Bitmap("images/scale.gif");
+			imgScaleSelected = new Bitmap("images/scale2.gif");
+			imgScore = new Bitmap("images/score.gif");
+			imgScoreSelected = new Bitmap("images/score2.gif");
+			imgBuy = new Bitmap("images/buy.gif");
+			imgBuySelected = new Bitmap("images/buy2.gif");
+			imgUpgrade = new Bitmap("images/upgrade.gif");
+			imgUpgradeSelected = new Bitmap("images/upgrade2.gif");
 
 			// The add order fixes the indexes the click handlers use: 0 chord, 1 interval, 2
 			// scale, 3 score. Reordering these lines swaps which view each tab shows.

@@ -111,7 +111,7 @@ namespace SyriLio.Controls
 			int n = electronicSeller.GetSerialNumberCount();
 			string serialNumber = electronicSeller.GetSerialNumber(n);
 			
-			DB.SetConfig("SERIAL", serialNumber, false);
+			DB.SetConfig("SERIAL", serialNumber);
 
 			return true;
 		}

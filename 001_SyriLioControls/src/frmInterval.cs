@@ -85,7 +85,7 @@ namespace SyriLio.Controls
 			// 
 			this.intervalView1.Location = new System.Drawing.Point(224, 16);
 			this.intervalView1.Name = "intervalView1";
-			this.intervalView1.Size = new System.Drawing.Size(120, 336);
+			this.intervalView1.Size = new System.Drawing.Size(138, 429);
 			this.intervalView1.TabIndex = 4;
 			this.visualStyleProvider1.SetVisualStyleSupport(this.intervalView1, true);
 			this.intervalView1.IntervalSelectedEvent += new SyriLio.Controls.IntervalView.IntervalSelectedEventHandler(this.intervalView1_IntervalSelectedEvent);
@@ -155,15 +155,15 @@ namespace SyriLio.Controls
 			
 			do 
 			{
-				// x is 0..12. It selects control x+1 of intervalView1, because index 0 there is
-				// skipped. At least one of controls 1..13 must be enabled, or the loop never ends.
+				// x is 0..12, the interval's size above the root. At least one of IntervalStates[0..12]
+				// must be enabled, or the loop never ends.
 				rnd = new Random();	
 				x = rnd.Next(13);
 			} 
-			while (!intervalView1.Controls[x+1].Enabled);
+			while (!intervalView1.IntervalStates[x]);
 			
 			// The same x is cast to Interval for the score below. Interval values and the view's
-			// control order must therefore follow the same 0..12 numbering.
+			// IntervalStates must therefore follow the same 0..12 numbering.
 			answer = root.TransposeUp(x);
 			answer.ToString("m");
 
@@ -201,7 +201,7 @@ namespace SyriLio.Controls
 			//fire only when we have an answer
 			if (nc != null)
 			{
-				Interval i = nc[0] - nc[1]; 
+				Interval i = (Interval)(nc[0] - nc[1]); 
 				guess = root.TransposeUp(e.Interval);
 
 				String s = ((Enum) e.Interval).ToString();

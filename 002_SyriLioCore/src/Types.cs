@@ -734,6 +734,18 @@ namespace SyriLio.Core
   public class NoteCollection : CollectionBase
   {
     public bool Harmonic = false;
+
+    public Style PlayStyle
+    {
+      get { return Harmonic ? Style.Harmonic : Style.Melodic; }
+      set { Harmonic = value == Style.Harmonic; }
+    }
+
+    public void Play()
+    {
+      new SyriLio.Controls.Util().Play(this);
+    }
+
     public Note this[int index]
     {
       get
@@ -887,6 +899,11 @@ namespace SyriLio.Core
       return base.GetHashCode();
     }
 
+    public void Play()
+    {
+      Notes.Play();
+    }
+
     public override string ToString()
     {
       return Notes.Name;
@@ -897,6 +914,8 @@ namespace SyriLio.Core
   {
     public string Name;
     public string Sql;
+    public AxisCollection XAxis = new AxisCollection();
+    public AxisCollection YAxis = new AxisCollection();
   }
 
   public class Chord
@@ -941,6 +960,11 @@ namespace SyriLio.Core
     public override int GetHashCode()
     {
       return base.GetHashCode();
+    }
+
+    public void Play()
+    {
+      Notes.Play();
     }
 
     public override string ToString()
