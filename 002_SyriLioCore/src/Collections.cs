@@ -57,12 +57,18 @@ namespace SyriLio.Core
             new System.Xml.Serialization.XmlSerializer(typeof(ResultCollection));
             System.IO.TextReader TextReader = new System.IO.StreamReader(@"C:\Results.xml");
             ResultCollection results;
-            results = (ResultCollection)reader.Deserialize(TextReader);
+            try
+            {
+                results = (ResultCollection)reader.Deserialize(TextReader);
+            }
+            finally
+            {
+                TextReader.Close();
+            }
             foreach(Result result in results)
             {
                 this.Add(result);
             }
-            TextReader.Close();
     }
   }
 

@@ -9,6 +9,7 @@ namespace SyriLio.Core {
 	/// </summary>
 	public class Engine {
 		private static Engine engine = null;
+		private static Mutex m = new Mutex();
 		public FormulaCollection ChordFormulas = new FormulaCollection();
 		public FormulaCollection ScaleFormulas = new FormulaCollection();
 
@@ -26,12 +27,11 @@ namespace SyriLio.Core {
 		/// </summary>
 		public static Engine GetInstance() {
 			if (engine == null) {
-				Mutex m = new Mutex();
 				m.WaitOne();
 				if (engine == null) {
 					engine = new Engine();
 				}
-				m.Close();
+				m.ReleaseMutex();
 			} 
 
 			return engine;

@@ -328,7 +328,7 @@ namespace SyriLio.Core
 
     public override int GetHashCode()
     {
-      return base.GetHashCode();
+      return ToPlanar();
     }
 
     public override string ToString()
@@ -375,6 +375,12 @@ namespace SyriLio.Core
       newoctave = (v / 12) + this.Octave; ;
       v = v % 12;
 
+      if (v < 0)
+      {
+        //a flat below C (Cb) wraps into the octave below
+        v = v + 12;
+        newoctave--;
+      }
 
       if (Enum.IsDefined(typeof(Pitch), v) == true)
       {
@@ -548,7 +554,7 @@ namespace SyriLio.Core
               ss = "A#" + this.Octave.ToString();
               break;
             case Pitch.C:
-              ss = "B#" + this.Octave.ToString();
+              ss = "B" + (this.Octave - 1).ToString();
               break;
             case Pitch.D:
               ss = "C#" + this.Octave.ToString();
@@ -557,7 +563,7 @@ namespace SyriLio.Core
               ss = "D#" + this.Octave.ToString();
               break;
             case Pitch.F:
-              ss = "E#" + this.Octave.ToString();
+              ss = "E" + this.Octave.ToString();
               break;
             case Pitch.G:
               ss = "F#" + this.Octave.ToString();
@@ -868,7 +874,7 @@ namespace SyriLio.Core
         throw new InvalidFormulaException("Invalid Scale Formula");
       }
 
-      Notes.Name = root.Pitch.ToString() + " " + f.LongName;
+      Notes.Name = root.ToString().TrimEnd("-0123456789".ToCharArray()) + " " + f.LongName;
 
       //Create the formula and chord notes
       this.Formula = f;
@@ -931,7 +937,7 @@ namespace SyriLio.Core
         throw new InvalidFormulaException("Invalid Chord Formula");
       }
 
-      Notes.Name = root.Pitch.ToString() + " " + f.LongName;
+      Notes.Name = root.ToString().TrimEnd("-0123456789".ToCharArray()) + " " + f.LongName;
 
       //Create the formula and chord notes
       this.Formula = f;
@@ -1012,7 +1018,7 @@ namespace SyriLio.Core
     {
 
       FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-      FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+      FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
 
       PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[] { 0x00, 0x00, 0x00, 0x00, 
                 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00});
@@ -1032,14 +1038,21 @@ namespace SyriLio.Core
       byte[] buffer = new byte[bufferLen];
 
       int bytesRead;
-      do
+      try
       {
-        bytesRead = fsIn.Read(buffer, 0, bufferLen);
-        csOut.Write(buffer, 0, bytesRead);
-      } while (bytesRead != 0);
+        do
+        {
+          bytesRead = fsIn.Read(buffer, 0, bufferLen);
+          csOut.Write(buffer, 0, bytesRead);
+        } while (bytesRead != 0);
 
-      csOut.Close();
-      fsIn.Close();
+        csOut.Close();
+      }
+      finally
+      {
+        fsOut.Close();
+        fsIn.Close();
+      }
 
     }
     public static byte[] Decrypt(byte[] cipherData, byte[] Key, byte[] IV)
@@ -1081,7 +1094,7 @@ namespace SyriLio.Core
     {
 
       FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-      FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+      FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
 
       PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[] { 0x00, 0x00, 0x00, 0x00, 
                 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00});
@@ -1101,14 +1114,21 @@ namespace SyriLio.Core
       byte[] buffer = new byte[bufferLen];
 
       int bytesRead;
-      do
+      try
       {
-        bytesRead = fsIn.Read(buffer, 0, bufferLen);
-        csOut.Write(buffer, 0, bytesRead);
-      } while (bytesRead != 0);
+        do
+        {
+          bytesRead = fsIn.Read(buffer, 0, bufferLen);
+          csOut.Write(buffer, 0, bytesRead);
+        } while (bytesRead != 0);
 
-      csOut.Close();
-      fsIn.Close();
+        csOut.Close();
+      }
+      finally
+      {
+        fsOut.Close();
+        fsIn.Close();
+      }
 
     }
 
