@@ -1,7 +1,9 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Manco.Chart;
 using Mono.Data.Sqlite;
@@ -98,6 +100,40 @@ namespace SyriLio.Tests
 			PlayRound(screen, view, () => Buttons(view), "Scale");
 		}
 
+		/// <summary>
+		/// With only the last answer enabled, Play must pick it however often it redraws; the round
+		/// runs on its own thread so that a Play that never ends fails instead of hanging.
+		/// </summary>
+		private static void PlayWithOnlyTheLastEnabled(Func<Control> screen, string viewName)
+		{
+			bool answered = false;
+			Thread round = new Thread(() =>
+			{
+				Control s = screen();
+				using (Show(s))
+				{
+					Control view = Find<Control>(s, viewName);
+					Button[] buttons = Buttons(view);
+					foreach (Button b in buttons)
+						b.Enabled = b == buttons[buttons.Length - 1];
+					Find<Button>(s, "btnPlay").PerformClick();
+					buttons[buttons.Length - 1].PerformClick();
+					answered = !view.Enabled;
+				}
+			});
+			round.IsBackground = true;
+			round.Start();
+			Assert.True(round.Join(20000), "Play did not end");
+			Assert.True(answered);
+		}
+
+		[Fact]
+		public void PlayPicksTheLastChordOrScaleWhenOnlyItIsEnabled()
+		{
+			PlayWithOnlyTheLastEnabled(() => new frmChord(), "chordView1");
+			PlayWithOnlyTheLastEnabled(() => new frmScale(), "scaleView1");
+		}
+
 		private static int[] EnabledByLevel(Control view)
 		{
 			ComboBox level = (ComboBox)view.Controls[0];
@@ -140,6 +176,35 @@ namespace SyriLio.Tests
 				DB.SetConfig("SEMITONES", "12");
 				DB.SetConfig("SCALE", "");
 			}
+		}
+
+		/// <summary>
+		/// The top row of the ellipse the staff draws for the note, in a taller bitmap so that notes
+		/// above the staff image stay in view.
+		/// </summary>
+		private static int StaffRow(string note)
+		{
+			StaffView staff = new StaffView();
+			staff.DataSource.Add(Note.Parse(note));
+			using (Bitmap bitmap = new Bitmap(100, 130))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				g.Clear(Color.White);
+				g.TranslateTransform(0, 50);
+				typeof(StaffView).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(staff, new object[] { new PaintEventArgs(g, new Rectangle(0, 0, 100, 80)) });
+				for (int y = 0; ; y++)
+					for (int x = 45; x <= 55; x++)
+						if (bitmap.GetPixel(x, y).R < 128)
+							return y - 50;
+			}
+		}
+
+		[Fact]
+		public void StaffGivesEachNoteItsOwnStep()
+		{
+			Assert.Equal(new[] { 45, 40, 35, 30, 30, 25, 10, 5, 0, -5 },
+				new[] { "C3", "D3", "E3", "F3", "F#3", "G3", "C4", "D4", "E4", "F4" }.Select(StaffRow).ToArray());
 		}
 
 		[Fact]
@@ -185,6 +250,8 @@ namespace SyriLio.Tests
 				typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
 					.Invoke(Find<PictureBox>(view, "pbScore"), new object[] { EventArgs.Empty });
 				Assert.Equal(new[] { false, false, false, true }, screens.Cast<Control>().Select(c => c.Visible).ToArray());
+				typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(Find<PictureBox>(view, "pbLogo"), new object[] { EventArgs.Empty });
 			}
 		}
 	}

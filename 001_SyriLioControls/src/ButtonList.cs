@@ -31,9 +31,11 @@ namespace SyriLio.Controls
             set
             {
                 
-                // Every assignment appends another set of buttons and IDs, and nothing already
-                // added is removed. Set dataType first, because AddButtons reads it at this point.
+                // Every assignment replaces the buttons and IDs of the one before. Set dataType
+                // first, because AddButtons reads it at this point.
                 dataSource = value;
+                ButtonIDs.Clear();
+                this.kryptonHeaderGroup1.Panel.Controls.Clear();
                 AddButtons();
             }
            

@@ -101,6 +101,10 @@ namespace SyriLio.Controls
 				{
 					components.Dispose();
 				}
+				RightSelected.Dispose();
+				RightGrey.Dispose();
+				WrongSelected.Dispose();
+				WrongGrey.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -1075,6 +1075,7 @@ namespace SyriLio.Controls
 				if(scaleName.Length < 1)
 				{
 					this.restrictToScale = null;
+					this.kryptonHeaderGroup1.ValuesSecondary.Heading = "Select an interval";
 				}
 				else
 				{

@@ -100,16 +100,15 @@ namespace SyriLio.Controls
 				int pos = y%12;
 				int yoff = x;
 
-				// Above y = 5 the notes move up one extra step, because there is no sharp between
-				// the third and fourth notes.
-				if (y >= 5)
-					yoff -= 5;
+				// From y = 5 on the notes move up one extra step in each octave, because there is
+				// no sharp between the third and fourth notes (y = 17 gives two extra steps).
+				yoff -= ((y + 7) / 12) * 5;
 
-				// These offsets within the octave take a sharp sign. For example, y = 1 gives a
-				// sharp at yoff 45, and y = 7 gives yoff 45 - 5 - 15 = 25.
+				// These offsets within the octave take a sharp sign, on the step of the note below.
+				// For example, y = 1 gives a sharp at yoff 45, and y = 6 gives 45 - 5 - 10 = 30.
 				if (pos == 1 | pos == 3 | pos == 6 | pos == 8 | pos == 10)
 				{
-					yoff -= (y/2) * 5;
+					yoff -= ((y - 1)/2) * 5;
 					e.Graphics.DrawString("#", this.Font, br, 33, yoff);
 				}
 				else
@@ -118,6 +117,8 @@ namespace SyriLio.Controls
 				}
 
 				e.Graphics.DrawEllipse(p, xoff, yoff, 10, 10);
+				p.Dispose();
+				br.Dispose();
 				cnt++;
 			}
 		}

@@ -350,6 +350,7 @@ namespace SyriLio.Controls
 			pbScale.BackgroundImage = imgScale;
 			pbScore.BackgroundImage = imgScore;
 			pbBuy.BackgroundImage = imgBuy;
+			pbUpgrade.BackgroundImage = imgUpgrade;
 
 			//show selected control
 			panel1.Controls[1].Visible = true;
@@ -366,6 +367,7 @@ namespace SyriLio.Controls
 			pbScale.BackgroundImage = imgScale;
 			pbScore.BackgroundImage = imgScore;
 			pbBuy.BackgroundImage = imgBuy;
+			pbUpgrade.BackgroundImage = imgUpgrade;
 
 			//show selected control
 			panel1.Controls[0].Visible = true;
@@ -382,6 +384,7 @@ namespace SyriLio.Controls
 			pbInterval.BackgroundImage = imgInterval;
 			pbScore.BackgroundImage = imgScore;
 			pbBuy.BackgroundImage = imgBuy;
+			pbUpgrade.BackgroundImage = imgUpgrade;
 
 			//show selected control
 			panel1.Controls[2].Visible = true;
@@ -404,6 +407,7 @@ namespace SyriLio.Controls
 			pbScale.BackgroundImage = imgScale;
 			pbChord.BackgroundImage = imgChord;
 			pbBuy.BackgroundImage = imgBuy;
+			pbUpgrade.BackgroundImage = imgUpgrade;
 
 			//show selected control
 			panel1.Controls[3].Visible = true;
@@ -477,9 +481,10 @@ namespace SyriLio.Controls
 				try
 				{
 					//create a request
-					System.Net.WebClient wc = new System.Net.WebClient();
-					StreamReader sr = new StreamReader(wc.OpenRead(rssUrl));
-					String rss = sr.ReadToEnd();
+					String rss;
+					using (System.Net.WebClient wc = new System.Net.WebClient())
+					using (StreamReader sr = new StreamReader(wc.OpenRead(rssUrl)))
+						rss = sr.ReadToEnd();
 
 					//create an xml doc and parse it
 					System.Xml.XmlDocument xdoc = new System.Xml.XmlDocument();
@@ -520,9 +525,9 @@ namespace SyriLio.Controls
 
 		private void pbLogo_Click(object sender, System.EventArgs e)
 		{
-			// Needs at least one LogoClickEvent subscriber, because d stays null until one is
-			// added.
-			d(this, EventArgs.Empty);
+			// d stays null until a LogoClickEvent subscriber is added; without one the click does nothing.
+			if (d != null)
+				d(this, EventArgs.Empty);
 		}
 
 		private void pbUpgrade_MouseEnter(object sender, System.EventArgs e)

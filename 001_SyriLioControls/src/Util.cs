@@ -59,9 +59,10 @@ namespace SyriLio.Controls
 
 		public bool CapsLock()
 		{
-			// Key code 20 is Caps Lock. Any nonzero low word counts as on.
+			// Key code 20 is Caps Lock. Only the low-order (toggle) bit counts as on; the high-order
+			// bit means the key is held down.
 			short shKeyState = NativeMethods.GetKeyState(20);
-			bool bCaps = Convert.ToBoolean(NativeMethods.LOWORD(shKeyState));
+			bool bCaps = Convert.ToBoolean(NativeMethods.LOWORD(shKeyState) & 1);
 
 			return bCaps;
 		}

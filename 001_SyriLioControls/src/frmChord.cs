@@ -146,12 +146,12 @@ namespace SyriLio.Controls
 			// Next(count) gives 0..count-1, and the +1 moves it past the combo box at index 0.
 			int i =rnd.Next(count);
 			i++; //b/c the first item in chordbuttons is a Combobox			
-			// Redraws while the control is disabled or is the combo box. At least one chord button
+			// Redraws, with the same +1, while the control is disabled. At least one chord button
 			// must be enabled, or this loop never ends.
 			while 
 				(!chordView1.Controls[i].Enabled || i==0)
 			{
-				i = rnd.Next(count);
+				i = rnd.Next(count) + 1;
 			}
 			f = (Formula) chordView1.Controls[i].Tag;
 			answer = new Chord(root, en.ChordFormulas[f.ShortName]);

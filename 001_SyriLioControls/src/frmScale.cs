@@ -143,12 +143,12 @@ namespace SyriLio.Controls
 			// Next(count) gives 0..count-1, and the +1 skips the combo box at index 0 of
 			// scaleView1.
 			i++; //b/c the first item in scaleView is a Combobox			
-			// Redraws while the control is disabled or is the combo box. At least one scale button
+			// Redraws, with the same +1, while the control is disabled. At least one scale button
 			// must be enabled, or this never ends.
 			while 
 				(!scaleView1.Controls[i].Enabled || i==0)
 			{
-				i = rnd.Next(count);
+				i = rnd.Next(count) + 1;
 			}
 			Formula f = (Formula) scaleView1.Controls[i].Tag;
 			// The played scale uses the engine's formula found by the button's ShortName.
